@@ -498,24 +498,23 @@ public class FireButton : MonoBehaviour
 			print("Fire");
 			isFired = true;
 		}
-		// This uses hit from the previous raycast, because the new one has not run yet.
-		Debug.DrawLine(GameObject.Find("Player").transform.position, hit.point, Color.red);
 		FireButton.fireClicked = true;
 		// Nothing is hit: no kill and no effects.
 		if (!Physics.Raycast(ray, out hit))
 		{
 			return;
 		}
+		Debug.DrawLine(GameObject.Find("Player").transform.position, hit.point, Color.red);
 		Vector3 position = GameObject.Find("RayPoint").transform.position;
 		Vector3 normal = hit.point - position;
 		Vector3 vector = Vector3.Reflect(normal, hit.normal);
 		Debug.DrawLine(position, hit.point, Color.red);
 		Debug.DrawRay(hit.point, vector, Color.green);
-		// The die clip plays on this object's own Animation component, not on the target.
+		// The die clip plays on the enemy that was hit.
 		if (hit.collider.tag == "Enemy" || hit.collider.tag == "cc" || hit.collider.tag == "FirstFloorEnemy" || hit.collider.tag == "SecondFloorEnemy")
 		{
 			print("Enemy hitted");
-			animation.Play(die.name);
+			hit.collider.animation.Play(die.name);
 		}
 		GameObject gameObject;
 		CapsuleCollider capsuleCollider;
@@ -820,9 +819,9 @@ public class FireButton : MonoBehaviour
 				{
 					GameObject.Find("ArcherPlayer").animation[tempStandingAnim.name].normalizedTime = 0f;
 				}
-				// The string hand follows only between t 0.4375 and the bow clip's 0.74, which
-				// covers the draw and hold.
-				if (GameObject.Find("ArcherPlayer").animation[tempStandingAnim.name].normalizedTime > 0.4375f && GameObject.Find("ArcherPlayer").animation[attackPlayerWithBowAnim.name].normalizedTime < 0.74f)
+				// The string hand follows only between t 0.4375 and 0.74, which covers the draw and
+				// hold.
+				if (GameObject.Find("ArcherPlayer").animation[tempStandingAnim.name].normalizedTime > 0.4375f && GameObject.Find("ArcherPlayer").animation[tempStandingAnim.name].normalizedTime < 0.74f)
 				{
 					stickToScript.disabled = false;
 				}
@@ -871,7 +870,7 @@ public class FireButton : MonoBehaviour
 					arrows[currentArrow].rotation = Quaternion.Slerp(rotation, rotation2, num3);
 					// The grab flag, set at t 0.2 and cleared after release, lets only one arrow
 					// fire per cycle past t 0.75.
-					if (GameObject.Find("ArcherPlayer").animation[tempStandingAnim.name].normalizedTime >= 0.2f)
+					if (GameObject.Find("ArcherPlayer").animation[tempStandingAnim.name].normalizedTime >= 0.2f && GameObject.Find("ArcherPlayer").animation[tempStandingAnim.name].normalizedTime <= 0.75f)
 					{
 						arrowGrabbed = true;
 					}
@@ -944,9 +943,7 @@ public class FireButton : MonoBehaviour
 				{
 					GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime = 0f;
 				}
-				// The string window still reads the standing bow clip's time, not the mounted
-				// clip's.
-				if (GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime > 0.4375f && GameObject.Find("ArcherPlayer").animation[attackPlayerWithBowAnim.name].normalizedTime < 0.74f)
+				if (GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime > 0.4375f && GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime < 0.74f)
 				{
 					stickToScript.disabled = false;
 				}
@@ -985,7 +982,7 @@ public class FireButton : MonoBehaviour
 					float num3 = Mathf.Min((GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime - num - 0.09f) * 6f, 1f);
 					arrows[currentArrow].position = Vector3.Lerp(position, position2, num2);
 					arrows[currentArrow].rotation = Quaternion.Slerp(rotation, rotation2, num3);
-					if (GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime >= 0.2f)
+					if (GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime >= 0.2f && GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime <= 0.75f)
 					{
 						arrowGrabbed = true;
 					}
