@@ -18,7 +18,6 @@ namespace UnityEngine
 			invokes.Clear();
 			destroys.Clear();
 			Time.time = 0f;
-			GUI.labelText = null;
 			Application.platform = RuntimePlatform.Android;
 		}
 
@@ -34,8 +33,6 @@ namespace UnityEngine
 				Input.heldKey = leftControl ? KeyCode.LeftControl : null;
 				Frame();
 			}
-			Input.touches = new Touch[0];
-			Input.heldKey = null;
 		}
 
 		private static void Frame()

@@ -136,17 +136,9 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
+		public static Color red => new Color { r = 1f, a = 1f };
 
-		public static Color red => new Color(1f, 0f, 0f, 1f);
-
-		public static Color green => new Color(0f, 1f, 0f, 1f);
+		public static Color green => new Color { g = 1f, a = 1f };
 	}
 
 	public static class Mathf
