@@ -26,6 +26,11 @@ public class JobTests
 		return GameObject.Find("ArcherPlayer").animation[clip.name];
 	}
 
+	private static CapsuleCollider Collider(string deer)
+	{
+		return (CapsuleCollider) GameObject.Find(deer).GetComponent("CapsuleCollider");
+	}
+
 	[Fact]
 	public void SceneStartResetsFlagsSetsLayersAndFindsTheStringFollower()
 	{
@@ -87,7 +92,7 @@ public class JobTests
 		GameObject deer = GameObject.Find("Dear");
 		Assert.Equal(0f, ((CapsuleCollider) deer.GetComponent("CapsuleCollider")).radius);
 		Assert.True(deer.animation["death"].enabled);
-		Assert.Equal(2f, ((CapsuleCollider) GameObject.Find("Dear2").GetComponent("CapsuleCollider")).radius);
+		Assert.Equal(2f, Collider("Dear2").radius);
 		Until(6.2f);
 		Assert.Null(GameObject.Find("Dear"));
 	}
@@ -110,7 +115,7 @@ public class JobTests
 		Host.Run(0.1f, Fire, false);
 		Until(3.1f);
 		Assert.Equal(0, fire.counter);
-		Assert.Equal(2f, ((CapsuleCollider) GameObject.Find("Dear").GetComponent("CapsuleCollider")).radius);
+		Assert.Equal(2f, Collider("Dear").radius);
 		Camera.main.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 		GameObject enemy = new GameObject("enemy");
 		enemy.tag = "Enemy";
@@ -173,7 +178,7 @@ public class JobTests
 	[Fact]
 	public void MountedFireDrawsWithTheMountedClipAndAimsHigher()
 	{
-		CapsuleCollider first = (CapsuleCollider) GameObject.Find("Dear").GetComponent("CapsuleCollider");
+		CapsuleCollider first = Collider("Dear");
 		first.radius = 0.3f;
 		first.center = new Vector3(0f, 0.6f, 0f);
 		Host.Run(0f, Horse, false);
