@@ -90,7 +90,7 @@ public class JobTests
 		Assert.Equal("     : 1/8", GUI.labelText);
 		Assert.Equal(score + 10, GameController.score);
 		GameObject deer = GameObject.Find("Dear");
-		Assert.Equal(0f, ((CapsuleCollider) deer.GetComponent("CapsuleCollider")).radius);
+		Assert.Equal(0f, Collider("Dear").radius);
 		Assert.True(deer.animation["death"].enabled);
 		Assert.Equal(2f, Collider("Dear2").radius);
 		Until(6.2f);
