@@ -189,6 +189,7 @@ public class JobTests
 		Assert.Equal("Bip01 R Hand", fire.arrows[0].parent.name);
 		Until(1.95f);
 		Assert.Null(fire.arrows[0].parent);
+		Assert.Same(fire.quiver, fire.arrows[1].parent);
 		Assert.True(fire.stickToScript.disabled);
 		Until(3.1f);
 		Assert.True(fire.Stag1Empty.activeSelf);
