@@ -143,8 +143,8 @@ public class FireButton : MonoBehaviour
 		forWeapon = 1;
 		enemyPower = 10;
 		istexFire = true;
-		SW = (float) Screen.width;
-		SH = (float) Screen.height;
+		SW = Screen.width;
+		SH = Screen.height;
 		istexJump = true;
 		istexWeaponChange = true;
 		weaponChangeAllowed = true;
@@ -169,22 +169,22 @@ public class FireButton : MonoBehaviour
 		FireButton.MAX_HEALTH = 1000f;
 		// Button rects are sized from screen width on both axes so they stay square. On a 1280x800
 		// screen each side is 128 pixels.
-		rectFire = new Rect((float)Screen.width * 0.85f, (float)Screen.height * 0.05f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		rectJump = new Rect((float)Screen.width * 0.85f, (float)Screen.height * 0.25f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		rectWeapon = new Rect((float)Screen.width * 0.8f, (float)Screen.height * 0.65f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
+		rectFire = new Rect(Screen.width * 0.85f, Screen.height * 0.05f, Screen.width * 0.1f, Screen.width * 0.1f);
+		rectJump = new Rect(Screen.width * 0.85f, Screen.height * 0.25f, Screen.width * 0.1f, Screen.width * 0.1f);
+		rectWeapon = new Rect(Screen.width * 0.8f, Screen.height * 0.65f, Screen.width * 0.1f, Screen.width * 0.1f);
 		// pixelInset is a struct copy, so each field is changed on a local copy and written back
 		// one at a time.
 		Rect inset = guiTexture.pixelInset;
-		inset.x = (float)Screen.width * 0.8f;
+		inset.x = Screen.width * 0.8f;
 		guiTexture.pixelInset = inset;
 		inset = guiTexture.pixelInset;
-		inset.y = (float)Screen.height * 0.1f;
+		inset.y = Screen.height * 0.1f;
 		guiTexture.pixelInset = inset;
 		inset = guiTexture.pixelInset;
-		inset.width = (float)Screen.width * 0.1f;
+		inset.width = Screen.width * 0.1f;
 		guiTexture.pixelInset = inset;
 		inset = guiTexture.pixelInset;
-		inset.height = (float)Screen.width * 0.1f;
+		inset.height = Screen.width * 0.1f;
 		guiTexture.pixelInset = inset;
 		// Higher layers override lower ones, so each attack clip sits above the base locomotion
 		// clips. The horse-mounted and temporary clips use the highest layers.
@@ -273,10 +273,10 @@ public class FireButton : MonoBehaviour
 		{
 			istexJump = false;
 		}
-		GUI.DrawTexture(new Rect((float)Screen.width * 0.001f, (float)Screen.height * 0.32f, (float)Screen.width * 0.1f, (float)Screen.height * 0.2f), bgs);
+		GUI.DrawTexture(new Rect(Screen.width * 0.001f, Screen.height * 0.32f, Screen.width * 0.1f, Screen.height * 0.2f), bgs);
 		// Shows the kill tally out of eight, for example 3/8 after three deer.
-		GUI.Label(new Rect(0f, (float)Screen.height * 0.4f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f), "     : " + counter + "/8", mySkin.customStyles[0]);
-		GUI.DrawTexture(new Rect((float)Screen.width * 0.8f, (float)Screen.height * 0.7f, (float)Screen.width * 0.15f, (float)Screen.width * 0.15f), FireTexture);
+		GUI.Label(new Rect(0f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), "     : " + counter + "/8", mySkin.customStyles[0]);
+		GUI.DrawTexture(new Rect(Screen.width * 0.8f, Screen.height * 0.7f, Screen.width * 0.15f, Screen.width * 0.15f), FireTexture);
 		// The bow is forced as the weapon on every GUI pass, so the no-weapon and sword branches
 		// below never match while this runs.
 		FireButton.noWeaponSelected = false;
@@ -415,7 +415,7 @@ public class FireButton : MonoBehaviour
 			{
 				FireButton.fireClicked = true;
 				FireButton.fireSelected = true;
-				GUI.DrawTexture(new Rect((float)Screen.width * 0.8f, (float)Screen.height * 0.7f, (float)Screen.width * 0.15f, (float)Screen.width * 0.15f), FireTexture);
+				GUI.DrawTexture(new Rect(Screen.width * 0.8f, Screen.height * 0.7f, Screen.width * 0.15f, Screen.width * 0.15f), FireTexture);
 				// fireAllowed works as a one-shot latch, so a held touch fires once per 2 second
 				// window. checkHit comes 1 second after the lock opens again.
 				if (fireAllowed)
@@ -424,12 +424,12 @@ public class FireButton : MonoBehaviour
 					if (FireButton.bowSelected)
 					{
 						Invoke("checkHit", 3f);
-						Invoke("FireAllowedTrue", (float) 2);
+						Invoke("FireAllowedTrue", 2f);
 					}
 					else
 					{
 						Invoke("checkHit", 3f);
-						Invoke("FireAllowedTrue", (float) 2);
+						Invoke("FireAllowedTrue", 2f);
 					}
 				}
 			}
@@ -438,7 +438,7 @@ public class FireButton : MonoBehaviour
 				forRandomAttack = UnityEngine.Random.Range(0, 2);
 				FireButton.fireSelected = false;
 				FireButton.fireClicked = false;
-				GUI.DrawTexture(new Rect((float)Screen.width * 0.8f, (float)Screen.height * 0.7f, (float)Screen.width * 0.15f, (float)Screen.width * 0.15f), FireTexture);
+				GUI.DrawTexture(new Rect(Screen.width * 0.8f, Screen.height * 0.7f, Screen.width * 0.15f, Screen.width * 0.15f), FireTexture);
 				muzzelFlash.SetActiveRecursively(false);
 				isShooting = false;
 				// If the fire button is released mid-draw, an arrow still held in the hand goes
@@ -457,8 +457,8 @@ public class FireButton : MonoBehaviour
 		}
 		// Scales GUI drawing from the 1280x800 design size. A 1920x1200 screen gives a scale of
 		// 1.5 on both axes.
-		float width = (float)Screen.width / native_width;
-		float height = (float)Screen.height / native_height;
+		float width = Screen.width / native_width;
+		float height = Screen.height / native_height;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(width, height, 1f));
 	}
 
