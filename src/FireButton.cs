@@ -449,9 +449,8 @@ public class FireButton : MonoBehaviour
 					arrows[currentArrow].localPosition = tempArrowPos;
 					Vector3 eulerAngles = tempArrowRot;
 					Quaternion localRotation = arrows[currentArrow].localRotation;
-					Quaternion arrowRotation = localRotation;
-					Vector3 vector = (arrowRotation.eulerAngles = eulerAngles);
-					arrows[currentArrow].localRotation = arrowRotation;
+					localRotation.eulerAngles = eulerAngles;
+					arrows[currentArrow].localRotation = localRotation;
 				}
 			}
 		}
@@ -844,9 +843,8 @@ public class FireButton : MonoBehaviour
 					arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];
 					Vector3 eulerAngles = arrowsQuiverRotation[currentArrow];
 					Quaternion localRotation = arrows[currentArrow].localRotation;
-					Quaternion quaternion = localRotation;
-					Vector3 vector = (quaternion.eulerAngles = eulerAngles);
-					arrows[currentArrow].localRotation = quaternion;
+					localRotation.eulerAngles = eulerAngles;
+					arrows[currentArrow].localRotation = localRotation;
 					// The quiver pose is saved so a cancelled shot can put the arrow back.
 					tempArrowPos = arrowsQuiverPosition[currentArrow];
 					tempArrowRot = arrowsQuiverRotation[currentArrow];
@@ -856,9 +854,8 @@ public class FireButton : MonoBehaviour
 					arrows[currentArrow].localPosition = new Vector3(-0.19f, 0.04f, 0.05f);
 					Vector3 eulerAngles2 = new Vector3(0f, 4.8f, 269.3f);
 					Quaternion localRotation2 = arrows[currentArrow].localRotation;
-					Quaternion quaternion2 = localRotation2;
-					Vector3 vector2 = (quaternion2.eulerAngles = eulerAngles2);
-					arrows[currentArrow].localRotation = quaternion2;
+					localRotation2.eulerAngles = eulerAngles2;
+					arrows[currentArrow].localRotation = localRotation2;
 					position2 = arrows[currentArrow].position;
 					rotation2 = arrows[currentArrow].rotation;
 					// Position blend reaches 1 at t 0.22, for example 0.5 at t 0.17. Rotation
@@ -893,9 +890,8 @@ public class FireButton : MonoBehaviour
 									arrows[i].localPosition = arrowsQuiverPosition[i];
 									Vector3 eulerAngles3 = arrowsQuiverRotation[i];
 									Quaternion localRotation3 = arrows[i].localRotation;
-									Quaternion quaternion3 = localRotation3;
-									Vector3 vector3 = (quaternion3.eulerAngles = eulerAngles3);
-									arrows[i].localRotation = quaternion3;
+									localRotation3.eulerAngles = eulerAngles3;
+									arrows[i].localRotation = localRotation3;
 								}
 							}
 							arrowGrabbed = false;
@@ -905,9 +901,8 @@ public class FireButton : MonoBehaviour
 						arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];
 						Vector3 eulerAngles4 = arrowsQuiverRotation[currentArrow];
 						Quaternion localRotation4 = arrows[currentArrow].localRotation;
-						Quaternion quaternion4 = localRotation4;
-						Vector3 vector4 = (quaternion4.eulerAngles = eulerAngles4);
-						arrows[currentArrow].localRotation = quaternion4;
+						localRotation4.eulerAngles = eulerAngles4;
+						arrows[currentArrow].localRotation = localRotation4;
 					}
 				}
 			}
@@ -918,9 +913,8 @@ public class FireButton : MonoBehaviour
 			arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];
 			Vector3 eulerAngles5 = arrowsQuiverRotation[currentArrow];
 			Quaternion localRotation5 = arrows[currentArrow].localRotation;
-			Quaternion quaternion5 = localRotation5;
-			Vector3 vector5 = (quaternion5.eulerAngles = eulerAngles5);
-			arrows[currentArrow].localRotation = quaternion5;
+			localRotation5.eulerAngles = eulerAngles5;
+			arrows[currentArrow].localRotation = localRotation5;
 			stickToScript.disabled = true;
 		}
 	}
@@ -962,9 +956,8 @@ public class FireButton : MonoBehaviour
 					arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];
 					Vector3 eulerAngles = arrowsQuiverRotation[currentArrow];
 					Quaternion localRotation = arrows[currentArrow].localRotation;
-					Quaternion quaternion = localRotation;
-					Vector3 vector = (quaternion.eulerAngles = eulerAngles);
-					arrows[currentArrow].localRotation = quaternion;
+					localRotation.eulerAngles = eulerAngles;
+					arrows[currentArrow].localRotation = localRotation;
 					tempArrowPos = arrowsQuiverPosition[currentArrow];
 					tempArrowRot = arrowsQuiverRotation[currentArrow];
 					position = arrows[currentArrow].position;
@@ -973,9 +966,8 @@ public class FireButton : MonoBehaviour
 					arrows[currentArrow].localPosition = new Vector3(-0.19f, 0.04f, 0.05f);
 					Vector3 eulerAngles2 = new Vector3(0f, 4.8f, 269.3f);
 					Quaternion localRotation2 = arrows[currentArrow].localRotation;
-					Quaternion quaternion2 = localRotation2;
-					Vector3 vector2 = (quaternion2.eulerAngles = eulerAngles2);
-					arrows[currentArrow].localRotation = quaternion2;
+					localRotation2.eulerAngles = eulerAngles2;
+					arrows[currentArrow].localRotation = localRotation2;
 					position2 = arrows[currentArrow].position;
 					rotation2 = arrows[currentArrow].rotation;
 					float num2 = Mathf.Min((GameObject.Find("ArcherPlayer").animation[tempHorseAttackAnim.name].normalizedTime - num) * 10f, 1f);
@@ -1003,9 +995,8 @@ public class FireButton : MonoBehaviour
 									arrows[i].localPosition = arrowsQuiverPosition[i];
 									Vector3 eulerAngles3 = arrowsQuiverRotation[i];
 									Quaternion localRotation3 = arrows[i].localRotation;
-									Quaternion quaternion3 = localRotation3;
-									Vector3 vector3 = (quaternion3.eulerAngles = eulerAngles3);
-									arrows[i].localRotation = quaternion3;
+									localRotation3.eulerAngles = eulerAngles3;
+									arrows[i].localRotation = localRotation3;
 								}
 							}
 							arrowGrabbed = false;
@@ -1014,9 +1005,8 @@ public class FireButton : MonoBehaviour
 						arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];
 						Vector3 eulerAngles4 = arrowsQuiverRotation[currentArrow];
 						Quaternion localRotation4 = arrows[currentArrow].localRotation;
-						Quaternion quaternion4 = localRotation4;
-						Vector3 vector4 = (quaternion4.eulerAngles = eulerAngles4);
-						arrows[currentArrow].localRotation = quaternion4;
+						localRotation4.eulerAngles = eulerAngles4;
+						arrows[currentArrow].localRotation = localRotation4;
 					}
 				}
 			}
@@ -1027,9 +1017,8 @@ public class FireButton : MonoBehaviour
 			arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];
 			Vector3 eulerAngles5 = arrowsQuiverRotation[currentArrow];
 			Quaternion localRotation5 = arrows[currentArrow].localRotation;
-			Quaternion quaternion5 = localRotation5;
-			Vector3 vector5 = (quaternion5.eulerAngles = eulerAngles5);
-			arrows[currentArrow].localRotation = quaternion5;
+			localRotation5.eulerAngles = eulerAngles5;
+			arrows[currentArrow].localRotation = localRotation5;
 			stickToScript.disabled = true;
 		}
 	}
