@@ -505,10 +505,10 @@ public class FireButton : MonoBehaviour
 		}
 		Debug.DrawLine(GameObject.Find("Player").transform.position, hit.point, Color.red);
 		Vector3 position = GameObject.Find("RayPoint").transform.position;
-		Vector3 normal = hit.point - position;
-		Vector3 vector = Vector3.Reflect(normal, hit.normal);
+		Vector3 direction = hit.point - position;
+		Vector3 reflection = Vector3.Reflect(direction, hit.normal);
 		Debug.DrawLine(position, hit.point, Color.red);
-		Debug.DrawRay(hit.point, vector, Color.green);
+		Debug.DrawRay(hit.point, reflection, Color.green);
 		// The die clip plays on the enemy that was hit.
 		if (hit.collider.tag == "Enemy" || hit.collider.tag == "cc" || hit.collider.tag == "FirstFloorEnemy" || hit.collider.tag == "SecondFloorEnemy")
 		{
