@@ -2,10 +2,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of FireButton, each run through Scene and the frame loop. The scene and the scripts' flags
+/// What FireButton does, each part run through Scene and the frame loop. The scene and the scripts' flags
 /// are static, so these tests stay in one class, which runs one test at a time.
 /// </summary>
-public class JobTests
+public class FireButtonTests
 {
 	private static readonly Vector2 Fire = new Vector2(1150f, 100f);
 	private static readonly Vector2 Horse = new Vector2(1000f, 320f);
